@@ -1,0 +1,5 @@
+public enum FishType
+{
+    Normal,
+    Boss
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// A row of Config/Item.
+/// </summary>
+public class ItemData
+{
+    public int ItemID;
+    public string Name;
+    public string Icon;
+}

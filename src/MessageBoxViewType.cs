@@ -1,0 +1,10 @@
+public enum MessageBoxViewType
+{
+    BoxInfo,
+    FishStar,
+    ItemUnLock,
+    Seagull,
+    SpinInfo,
+    TaskInfo,
+    CrewInfo
+}

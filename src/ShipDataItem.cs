@@ -1,0 +1,9 @@
+public class ShipDataItem
+{
+    public ShipData Data;
+
+    public ShipDataItem(ShipData data)
+    {
+        Data = data;
+    }
+}

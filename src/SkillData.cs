@@ -1,0 +1,8 @@
+/// <summary>
+/// A row of Config/Skill.
+/// </summary>
+public class SkillData
+{
+    public int SkillID;
+    public string Name;
+}

@@ -1,0 +1,7 @@
+public enum TaskType
+{
+    CatchFish,
+    LevelUpMap,
+    LevelUpShip,
+    CrewCount
+}

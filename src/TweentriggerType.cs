@@ -1,0 +1,4 @@
+public enum TweentriggerType
+{
+    _selected
+}
