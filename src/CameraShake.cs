@@ -33,9 +33,8 @@ public class CameraShake : MonoBehaviour
             // scale along with the view.
             oldSize = camera.orthographicSize;
             camera.orthographicSize += sizeValue / 1f * Time.deltaTime;
-            // The zoom stops only when growing. If the target size is smaller than the current
-            // one, the size keeps shrinking and never stops.
-            if (camera.orthographicSize >= targetSize)
+            // The zoom stops at the target, growing or shrinking (sizeValue gives the direction).
+            if ((camera.orthographicSize - targetSize) * sizeValue >= 0)
             {
                 camera.orthographicSize = targetSize;
                 isSizeTwn = false;

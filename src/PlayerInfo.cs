@@ -573,13 +573,12 @@ public class PlayerInfo : Singletons<PlayerInfo>
         get { return nowShipLevel; }
         set
         {
-            // This saves the current level before the new one is applied, so the stored value is
-            // always one assignment behind. A level with no ship data is ignored.
-            PlayerPrefsTools.SetData("NowShipLevel_", NowShipLevel);
+            // A level with no ship data is ignored; a level applied is saved.
             var data = Singletons<DataModuleManger>.Instance.GetDataModule<ShipDataModule>().GetDataByLevel(value);
             if (data != null)
             {
                 nowShipLevel = value;
+                PlayerPrefsTools.SetData("NowShipLevel_", nowShipLevel);
                 OnShipLevelUp();
             }
         }

@@ -24,6 +24,7 @@ public class SDKManager : MonoBehaviour
         }
 
         Instance = this;
+        StarkADManager.Init();
 
         ObdetecSDK.Init();
         ObdetecSDK.SetPersonalizedAdAgree(true);

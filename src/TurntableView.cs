@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// The wheel of the earnings boost.
+/// </summary>
+public class TurntableView : MonoBehaviour
+{
+    /// <summary>
+    /// One spin: a multiplier of x2 to x5 at random, and GameConfigs.TurntableTime more seconds of
+    /// boost.
+    /// </summary>
+    public void DoReward()
+    {
+        Singletons<PlayerInfo>.Instance.EarningsMultiple = Random.Range(2, 6);
+        Singletons<PlayerInfo>.Instance.EarningsMultipleTime += GameConfigs.TurntableTime;
+    }
+}
