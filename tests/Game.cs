@@ -20,6 +20,9 @@ static class Game
 
     public static PlayerInfo Player { get { return Singletons<PlayerInfo>.Instance; } }
 
+    /// <summary>The Loading screen's bar, frame by frame, during the last start.</summary>
+    public static List<float> LoadingBar = new List<float>();
+
     public static void Start(bool keepSave = false)
     {
         Fresh();
@@ -28,9 +31,24 @@ static class Game
             prefsFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
         }
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefsFile);
+        Slider bar = null;
+        EngineLoop.Scenes[0] = () =>
+        {
+            bar = new GameObject("Slider").AddComponent<Slider>();
+            new GameObject("Loading").AddComponent<Loading>().sld = bar;
+        };
         EngineLoop.Scenes[1] = () => new GameObject("GameManager").AddComponent<GameManager>();
-        SceneManager.LoadSceneAsync(1);
-        Run(1);
+        SceneManager.LoadSceneAsync(0);
+        LoadingBar.Clear();
+        while (GameManager.instance == null)
+        {
+            EngineLoop.Frame(0.1f);
+            if (bar != null)
+            {
+                LoadingBar.Add(bar.value);
+            }
+        }
+        EngineLoop.Frame(0.1f);
     }
 
     /// <summary>Quits as the player does, then starts again on the same save.</summary>
