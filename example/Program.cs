@@ -102,7 +102,15 @@ static class Program
                 property.SetValue(Singletons<PlayerInfo>.Instance, Convert.ChangeType(w[2], property.PropertyType));
                 break;
             case "call":
-                typeof(PlayerInfo).GetMethod(w[1]).Invoke(Singletons<PlayerInfo>.Instance, null);
+                MethodInfo method = typeof(PlayerInfo).GetMethod(w[1]);
+                if (method != null)
+                {
+                    method.Invoke(Singletons<PlayerInfo>.Instance, null);
+                }
+                else
+                {
+                    typeof(GameShip).GetMethod(w[1]).Invoke(GameManager.instance.Ship, null);
+                }
                 break;
             case "show":
                 Show(w.Length > 1 ? Under(w[1]) : ViewManager.Instance.UIRoot, "  ");
@@ -178,8 +186,15 @@ static class Program
 
     static Transform Under(string path)
     {
+        // Under UIRoot, or under a scene object such as Ship(Clone) or TouchManager.
+        string[] names = path.Split('/');
         Transform t = ViewManager.Instance.UIRoot;
-        foreach (string name in path.Split('/'))
+        if (GameObject.Find(names[0]) != null && GameObject.Find(names[0]).transform.parent == null)
+        {
+            t = GameObject.Find(names[0]).transform;
+            names = names[1..];
+        }
+        foreach (string name in names)
         {
             Transform next = null;
             for (int i = 0; i < t.childCount && next == null; i++)
@@ -213,10 +228,16 @@ static class Program
         }
     }
 
-    /// <summary>PlayerInfo's figures by name.</summary>
+    /// <summary>PlayerInfo's figures by name, with the camera and the touch collider.</summary>
     static Dictionary<string, string> Figures()
     {
-        Dictionary<string, string> figures = new Dictionary<string, string>();
+        Transform collider = GameObject.Find("TouchManager").transform.GetChild(0);
+        Dictionary<string, string> figures = new Dictionary<string, string>
+        {
+            ["Camera size"] = Camera.main.orthographicSize.ToString("0.00"),
+            ["Camera background"] = Camera.main.backgroundColor.ToString(),
+            ["Collider"] = collider.gameObject.activeSelf ? "at " + collider.position : "hidden",
+        };
         foreach (PropertyInfo p in typeof(PlayerInfo).GetProperties(BindingFlags.Public | BindingFlags.Instance))
         {
             figures[p.Name] = Convert.ToString(p.GetValue(Singletons<PlayerInfo>.Instance), CultureInfo.InvariantCulture);
