@@ -250,10 +250,10 @@ public class GameTests
         Assert.False(tips.gameObject.activeSelf);
 
         LevelUpTip tip = UnityEngine.Object.Instantiate(ResourceManager.Load<LevelUpTip>("Prefab/Game/UI/LevelUpTip"), ViewManager.Instance.UIRoot);
-        tip.transform.SetAsFirstSibling();
+        TipsView.ShowTips("Above");
         tip.ShowTip("Level 2");
         Assert.Equal("Level 2", tip.lblText.text);
-        Assert.Equal(ViewManager.Instance.UIRoot.childCount - 1, tip.transform.GetSiblingIndex());
+        Assert.Equal(tip.transform, ViewManager.Instance.UIRoot.GetChild(ViewManager.Instance.UIRoot.childCount - 1));
     }
 
     [Fact]

@@ -10,9 +10,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
-
     public static class Debug
     {
         public static bool isDebugBuild { get { return true; } }
@@ -74,7 +71,7 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public Vector2 size { get; set; } = Vector2.one;
+        public Vector2 size { get; set; } = new Vector2(1, 1);
     }
 
     public class Canvas : Behaviour
@@ -114,8 +111,6 @@ namespace UnityEngine
             isPlaying = clip != null;
             Played.Add(clip != null ? clip.name : "(none)");
         }
-
-        public void Stop() { isPlaying = false; }
 
         public void PlayOneShot(AudioClip clip) { Played.Add(clip.name); }
     }
@@ -162,7 +157,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
 
         public static void Save()
         {

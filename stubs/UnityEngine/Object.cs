@@ -78,12 +78,6 @@ namespace UnityEngine
                 EngineLoop.DestroyComponent(c, c.gameObject.activeInHierarchy);
             }
         }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-            Component c = target as Component;
-            (c != null ? c.gameObject : (GameObject)target).dontDestroy = true;
-        }
     }
 
     public class GameObject : Object
@@ -91,7 +85,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool placeholder;
         internal bool asset;
-        internal bool dontDestroy;
         bool active = true;
 
         public GameObject() : this("New Game Object") { }
@@ -234,8 +227,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
     }
 
     public class Behaviour : Component
@@ -351,23 +342,12 @@ namespace UnityEngine
             return t;
         }
 
-        public int GetSiblingIndex() { return parent == null ? 0 : parent.children.IndexOf(this); }
-
         public void SetAsLastSibling()
         {
             if (parent != null)
             {
                 parent.children.Remove(this);
                 parent.children.Add(this);
-            }
-        }
-
-        public void SetAsFirstSibling()
-        {
-            if (parent != null)
-            {
-                parent.children.Remove(this);
-                parent.children.Insert(0, this);
             }
         }
 

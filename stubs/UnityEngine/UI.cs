@@ -59,7 +59,6 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1f;
     }
 
     public class Selectable : Behaviour
@@ -80,17 +79,15 @@ namespace UnityEngine.UI
 
         float current;
 
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
         public SliderEvent onValueChanged { get; } = new SliderEvent();
 
-        /// <summary>Kept between minValue and maxValue; a new value raises onValueChanged.</summary>
+        /// <summary>Kept between 0 and 1; a new value raises onValueChanged.</summary>
         public float value
         {
             get { return current; }
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
+                float v = Mathf.Clamp01(value);
                 if (v != current)
                 {
                     current = v;
