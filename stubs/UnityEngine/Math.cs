@@ -1,5 +1,4 @@
 // Stand-in for Unity's engine: vectors, colours and the maths helpers the scripts call. See README.
-using System;
 using System.Globalization;
 
 namespace UnityEngine

@@ -21,7 +21,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !Dead(o); }
 
-        public static Object Instantiate(Object original) { return Clone(original, null); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
 
@@ -86,8 +85,6 @@ namespace UnityEngine
         internal bool placeholder;
         internal bool asset;
         bool active = true;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, false, false) { }
 
