@@ -6,6 +6,5 @@ public class CrewData
     public int ID;
     public string Name;
     public string Des;
-    public string Icon;
     public int LevelUpSpend;
 }

@@ -4,6 +4,5 @@
 public class ItemData
 {
     public int ItemID;
-    public string Name;
     public string Icon;
 }

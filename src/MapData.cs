@@ -4,7 +4,6 @@
 public class MapData
 {
     public int Level;
-    public string Name;
     public int OpenCrewID;
     /// <summary>
     /// The background colour, as "#RRGGBB".

@@ -4,5 +4,4 @@
 public class SkillData
 {
     public int SkillID;
-    public string Name;
 }
