@@ -14,4 +14,9 @@ public static class GameConfigs
     /// Seconds of earnings boost one turntable spin gives.
     /// </summary>
     public const int TurntableTime = 600;
+
+    /// <summary>
+    /// Seconds the turntable stays shown for its spin.
+    /// </summary>
+    public const int TurntableSpinTime = 3;
 }

@@ -61,7 +61,6 @@ public class GameManager : MonoBehaviour
         EventDispatcher.Instance.AddListenerTrigger("OnShipLevelUp", OnShipLevelUp);
         Singletons<PlayerInfo>.Instance.Init();
         Singletons<PlayerInfo>.Instance.CheckCrewVideoCD();
-        FishPointManager.instance.CreateFishShadow(false);
     }
 
     private void OnDestroy()

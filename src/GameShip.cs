@@ -90,9 +90,11 @@ public class GameShip : MonoBehaviour
     public void ShowTrailingEffect(bool isShow)
     {
         trailingEffect.SetActive(isShow);
-        // Each call, including the one made from the coroutine, starts a new coroutine that hides
-        // the effect after 4 seconds. The chain therefore keeps repeating.
-        StartCoroutine(YieldCloseTraukubgEffect());
+        // Only a show starts the coroutine that hides the effect after 4 seconds.
+        if (isShow)
+        {
+            StartCoroutine(YieldCloseTraukubgEffect());
+        }
     }
 
     IEnumerator YieldCloseTraukubgEffect()

@@ -96,7 +96,7 @@ public class PlayerInfo : Singletons<PlayerInfo>
 
         //可叠加属性
         AddFishingGold = PlayerPrefsTools.GetFloat("PlayerInfo_AddFishingGold_", 0f);
-        addFishNumber = PlayerPrefsTools.GetFloat("PlayerInfo_AddFishNumber_", 0f);
+        AddFishNumber = PlayerPrefsTools.GetFloat("PlayerInfo_AddFishNumber_", 0f);
         AddAutoFishingSpeed = PlayerPrefsTools.GetFloat("PlayerInfo_AddAutoFishingSpeed_", 0f);
         AddAutoFishingProbability = PlayerPrefsTools.GetFloat("PlayerInfo_AddAutoFishingProbability_", 0f);
         AddOffLineGold = PlayerPrefsTools.GetFloat("PlayerInfo_AddOffLineGold_", 0f);

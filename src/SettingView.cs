@@ -53,8 +53,6 @@ public class SettingView : ViewBase
         } else {
             lblMusic.text = "MUSIC:OFF";
         }
-        // The music choice is saved here, but the volume slider only changes the live volume and
-        // the local field.
         PlayerPrefsTools.SetData ("Option_Music_", isMusic);
 
         PlaySoundManager.Instance.SetMusic (isMusic);
@@ -72,6 +70,7 @@ public class SettingView : ViewBase
     void OnSldValueChange (float value)
     {
         volume = value;
+        PlayerPrefsTools.SetData ("Option_Volume", volume);
         PlaySoundManager.Instance.SetVolume (value);
     }
 

@@ -32,10 +32,14 @@ public class TipsView : MonoBehaviour
         transform.SetAsLastSibling ();
         lblText.text = text;
 
-        // Each call starts its own two-second timer. An earlier timer can hide a newer notice
-        // before its full two seconds are up.
-        StartCoroutine (YieldClose ());
+        // Restart the two-second timer on each notice, so an earlier timer cannot hide a newer
+        // notice before its full two seconds are up.
+        if (yieldClose != null) {
+            StopCoroutine (yieldClose);
+        }
+        yieldClose = StartCoroutine (YieldClose ());
     }
+    Coroutine yieldClose;
 
     IEnumerator YieldClose ()
     {
