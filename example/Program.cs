@@ -164,7 +164,7 @@ static class Program
                 views.OpenView<MessageBoxView>(MessageBoxViewType.SpinInfo, BoardItem(0));
                 break;
             case "FishStar":
-                FishDataItem fish = Singletons<DataModuleManger>.Instance.GetDataModule<FishDataModule>().GetDataByID(int.Parse(w[2]));
+                FishDataItem fish = Singletons<DataModuleManger>.Instance.GetDataModule<FishDataModule>().listData.Find(f => f.Data.ID == int.Parse(w[2]));
                 fish.IsGet = true;
                 views.OpenView<MessageBoxView>(MessageBoxViewType.FishStar, fish, BoardItem(0));
                 break;

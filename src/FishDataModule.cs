@@ -30,9 +30,4 @@ public class FishDataModule
             return stars;
         }
     }
-
-    public FishDataItem GetDataByID(int id)
-    {
-        return listData.Find(item => item.Data.ID == id);
-    }
 }

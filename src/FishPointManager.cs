@@ -55,10 +55,6 @@ public class FishPointManager : MonoBehaviour
         int mapLevel = Singletons<PlayerInfo>.Instance.NowMapLevel;
         FishDataItem boss = Singletons<DataModuleManger>.Instance.GetDataModule<FishDataModule>().listData.Find(
             fish => fish.FishType == FishType.Boss && fish.Data.MapLevel == mapLevel);
-        if (boss == null)
-        {
-            return;
-        }
         if (bossFish != null)
         {
             Destroy(bossFish);

@@ -13,12 +13,7 @@ public static class GameTools
 
     public static T FindComponent<T>(Transform parent, string path) where T : Component
     {
-        Transform child = parent.Find(path);
-        if (child == null)
-        {
-            return null;
-        }
-        return child.GetComponent<T>();
+        return parent.Find(path).GetComponent<T>();
     }
 
     /// <summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The game's main screen: the crew row, the map list, the turntable, stars, gold and diamonds.
+/// The game's main screen: the crew row, the map list, the turntable and the stars.
 /// </summary>
 public class MainView : ViewBase
 {
@@ -16,15 +16,11 @@ public class MainView : ViewBase
     public TurntableView turntableView;
 
     Text lblFishStar;
-    Text lblGold;
-    Text lblDiamond;
 
     protected override void InitView()
     {
         base.InitView();
         lblFishStar = GameTools.FindComponent<Text>(transform, "GroupTop/lblFishStar");
-        lblGold = GameTools.FindComponent<Text>(transform, "GroupTop/lblGold");
-        lblDiamond = GameTools.FindComponent<Text>(transform, "GroupTop/lblDiamond");
 
         GridItem template = GameTools.FindComponent<GridItem>(groupCrew, "CrewItem");
         template.gameObject.SetActive(false);
@@ -37,30 +33,6 @@ public class MainView : ViewBase
 
         turntableView.gameObject.SetActive(false);
         ShowFishStar();
-    }
-
-    public override void OnRegisterEvent()
-    {
-        base.OnRegisterEvent();
-        EventDispatcher.Instance.AddListenerTrigger("OnGoldChange", OnGoldChange);
-        EventDispatcher.Instance.AddListenerTrigger("OnDiamondChange", OnDiamondChange);
-    }
-
-    public override void OnCancelEvent()
-    {
-        base.OnCancelEvent();
-        EventDispatcher.Instance.RemoveListenerTrigger("OnGoldChange", OnGoldChange);
-        EventDispatcher.Instance.RemoveListenerTrigger("OnDiamondChange", OnDiamondChange);
-    }
-
-    private void OnGoldChange(object value)
-    {
-        lblGold.text = GameTools.GoldToString((double)value);
-    }
-
-    private void OnDiamondChange(object value)
-    {
-        lblDiamond.text = value.ToString();
     }
 
     public void OpenTurntableView()

@@ -45,11 +45,6 @@ public static class PlayerPrefsTools
         PlayerPrefs.SetFloat(key, value);
     }
 
-    public static void SetData(string key, string value)
-    {
-        PlayerPrefs.SetString(key, value);
-    }
-
     public static void SetData(string key, bool value)
     {
         PlayerPrefs.SetInt(key, value ? 1 : 0);

@@ -28,8 +28,7 @@ public class ViewManager : Singletons<ViewManager>
     public T GetView<T>() where T : ViewBase
     {
         ViewBase view;
-        // A view destroyed with its scene compares equal to null, so it is made again.
-        if (!views.TryGetValue(typeof(T), out view) || view == null)
+        if (!views.TryGetValue(typeof(T), out view))
         {
             view = UnityEngine.Object.Instantiate(ResourceManager.Load<T>("Prefab/Game/UI/View/" + typeof(T).Name), UIRoot);
             views[typeof(T)] = view;

@@ -174,6 +174,8 @@ public class BoxTests
         Assert.Equal(89 + GameConfigs.TurntableTime, Game.Player.EarningsMultipleTime);
         Assert.True(Game.View<MainView>().turntableView.gameObject.activeSelf);
         Assert.False(spin.gameObject.activeSelf);
+        Game.Run(GameConfigs.TurntableSpinTime + 0.1f);
+        Assert.False(Game.View<MainView>().turntableView.gameObject.activeSelf);
     }
 
     [Fact]
@@ -185,7 +187,7 @@ public class BoxTests
         string stars = "GroupTop/lblFishStar";
         foreach (int id in new[] { 1, 5 })
         {
-            FishDataItem caught = fish.GetDataByID(id);
+            FishDataItem caught = fish.listData[id - 1];
             caught.IsGet = true;
             GridItem item = Game.BoardItem();
             Game.Open(MessageBoxViewType.FishStar, caught, item);

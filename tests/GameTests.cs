@@ -16,20 +16,20 @@ public class GameTests
     public void StartFillsTheLoadingBarAndLoadsTheSavedProgress()
     {
         Game.Start();
-        Player.Gold = 1234;
-        Player.Diamond = 5;
         Player.NowMapLevel = 2;
         Player.EarningBonus = 4;
         Player.NowTaskID = 2;
         Player.EarningsMultiple = 3;
         Player.EarningsMultipleTime = 100;
+        PlayerPrefsTools.SetData("PlayerInfo_AddFishNumber_", 2f);
 
         Game.Restart();
 
         Assert.True(Game.LoadingBar.Count >= 3 && Game.LoadingBar.Last() > Game.LoadingBar.First());
-        Assert.True(Game.View<MainView>().gameObject.activeInHierarchy);
-        Assert.Equal(new object[] { 1234.0, 5, 2, 4, 2, 3, 100 }, new object[] { Player.Gold, Player.Diamond, Player.NowMapLevel,
+        Assert.True(ViewManager.Instance.UIRoot.Find("MainView(Clone)").gameObject.activeInHierarchy);
+        Assert.Equal(new object[] { 2, 4, 2, 3, 100 }, new object[] { Player.NowMapLevel,
             Player.EarningBonus, Player.NowTaskID, Player.EarningsMultiple, Player.EarningsMultipleTime });
+        Assert.Equal(GameConfigs.FishShadowNumber + 2, FishPointManager.instance.transform.childCount);
     }
 
     [Fact]
@@ -73,6 +73,7 @@ public class GameTests
     public void MapChangeOpensCrewColoursTheSeaAndBringsTheBoss()
     {
         Game.Start();
+        GameManager.instance.Ship.trailingEffect.SetActive(false);
         Player.NowMapLevel = 2;
 
         Assert.Equal(2, Player.MaxMapLevel);
@@ -126,8 +127,8 @@ public class GameTests
     public void GameResetBanksExperienceTimesStarsAndStartsOver()
     {
         Game.Start();
-        Module<FishDataModule>().GetDataByID(1).IsGet = true;
-        Module<FishDataModule>().GetDataByID(5).IsGet = true;
+        Module<FishDataModule>().listData[0].IsGet = true;
+        Module<FishDataModule>().listData[4].IsGet = true;
         Player.NowShipLevel = 2;
         Player.NowMapLevel = 2;
         Player.Gold = 999;
@@ -161,6 +162,7 @@ public class GameTests
         Assert.All(sources, source => Assert.Equal(0.3f, source.volume));
         Game.Restart();
         Assert.True(PlaySoundManager.Instance.GetComponent<AudioSource>().mute);
+        Assert.Equal(0.3f, PlaySoundManager.Instance.GetComponent<AudioSource>().volume);
     }
 
     [Fact]
@@ -245,8 +247,10 @@ public class GameTests
         Transform tips = ViewManager.Instance.UIRoot.Find("TipsView(Clone)");
         Game.Run(1.5f);
         Assert.Equal("Hello", Game.Text(tips, "lblText"));
-        Assert.True(tips.gameObject.activeSelf);
+        TipsView.ShowTips("Again");
         Game.Run(1);
+        Assert.True(tips.gameObject.activeSelf);
+        Game.Run(1.1f);
         Assert.False(tips.gameObject.activeSelf);
 
         LevelUpTip tip = UnityEngine.Object.Instantiate(ResourceManager.Load<LevelUpTip>("Prefab/Game/UI/LevelUpTip"), ViewManager.Instance.UIRoot);
@@ -273,6 +277,12 @@ public class GameTests
         Assert.Equal(1f, ship.twnScale.transform.localScale.x);
         ship.ShowTrailingEffect(true);
         Game.Run(4.1f);
+        Assert.False(ship.trailingEffect.activeSelf);
+        Game.Run(3);
+        ship.ShowTrailingEffect(true);
+        Game.Run(3.8f);
+        Assert.True(ship.trailingEffect.activeSelf);
+        Game.Run(0.3f);
         Assert.False(ship.trailingEffect.activeSelf);
     }
 

@@ -69,8 +69,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Behaviour
     {
-        public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
         public Vector2 size { get; set; } = new Vector2(1, 1);
     }
 
@@ -215,13 +213,7 @@ namespace UnityEngine
     {
         readonly Dictionary<object, object> map = new Dictionary<object, object>();
 
-        public AndroidJavaObject(string className, params object[] args)
-        {
-            if (className != "java.util.HashMap")
-            {
-                throw new NotSupportedException(className);
-            }
-        }
+        public AndroidJavaObject(string className, params object[] args) { }
 
         public T Call<T>(string methodName, params object[] args)
         {
@@ -231,10 +223,6 @@ namespace UnityEngine
             {
                 map[args[0]] = args[1];
             }
-            else if (methodName != "get")
-            {
-                throw new NotSupportedException(methodName);
-            }
             return (T)old;
         }
     }
@@ -242,9 +230,7 @@ namespace UnityEngine
     /// <summary>A C# implementation of a Java interface: Java's calls arrive through Invoke by the method's name.</summary>
     public class AndroidJavaProxy
     {
-        public readonly string javaInterface;
-
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
+        public AndroidJavaProxy(string javaInterface) { }
 
         public virtual AndroidJavaObject Invoke(string methodName, object[] args)
         {

@@ -13,9 +13,6 @@ namespace UnityEngine
         public static Vector2 zero { get { return new Vector2(0, 0); } }
 
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y); }
     }
 
     public struct Vector3
@@ -53,21 +50,17 @@ namespace UnityEngine
 
     public static class ColorUtility
     {
-        /// <summary>Reads "#RRGGBB" or "#RRGGBBAA".</summary>
+        /// <summary>Reads "#RRGGBB".</summary>
         public static bool TryParseHtmlString(string htmlString, out Color color)
         {
             color = new Color();
             uint v;
-            if (htmlString == null || !htmlString.StartsWith("#") || (htmlString.Length != 7 && htmlString.Length != 9)
+            if (htmlString == null || !htmlString.StartsWith("#") || htmlString.Length != 7
                 || !uint.TryParse(htmlString.Substring(1), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out v))
             {
                 return false;
             }
-            if (htmlString.Length == 7)
-            {
-                v = (v << 8) | 0xFF;
-            }
-            color = new Color((v >> 24) / 255f, ((v >> 16) & 0xFF) / 255f, ((v >> 8) & 0xFF) / 255f, (v & 0xFF) / 255f);
+            color = new Color((v >> 16) / 255f, ((v >> 8) & 0xFF) / 255f, (v & 0xFF) / 255f);
             return true;
         }
     }

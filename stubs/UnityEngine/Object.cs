@@ -19,7 +19,6 @@ namespace UnityEngine
         // As in Unity, a destroyed object compares equal to null.
         public static bool operator ==(Object a, Object b) { return Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !Dead(o); }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
@@ -226,10 +225,7 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -355,7 +351,6 @@ namespace UnityEngine
     {
         public Vector2 anchoredPosition
         {
-            get { return localPosition; }
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
     }
