@@ -101,7 +101,6 @@ public class GameBoxInfoView : MessageBoxBase
             lblRewardValue.text = rewardDiamondValue.ToString();
             picRewardDiamondIcon.gameObject.SetActive(true);
             picRewardGoldIcon.gameObject.SetActive(false);
-            lblRewardValue.text = string.Empty;
         }
         else if (rewardType == RewardType.Gold)
         {

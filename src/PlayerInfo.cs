@@ -90,8 +90,9 @@ public class PlayerInfo : Singletons<PlayerInfo>
         // The NowMapLevel setter runs OnMapLevelUp, which unlocks crew up to MaxMapLevel. That is
         // why maxMapLevel is loaded through the field on the line above, before this setter runs.
         NowMapLevel = PlayerPrefsTools.GetInt("PlayerInfo_NowMapID_", 1);
-        // Setting the ship level rebuilds listSkill and can raise MaxShipLevel. The ship data
-        // module must already be loaded, or the level is not applied.
+        // Setting the ship level rebuilds listSkill and raises MaxShipLevel only past the record
+        // loaded here. The ship data module must already be loaded, or the level is not applied.
+        maxShipLevel = PlayerPrefsTools.GetInt("MaxShipLevel_", 0);
         NowShipLevel = PlayerPrefsTools.GetInt("NowShipLevel_", 1);
 
         //可叠加属性
@@ -150,6 +151,8 @@ public class PlayerInfo : Singletons<PlayerInfo>
         fishedExp = PlayerPrefsTools.GetFloat("FishedExp", 0);
 
         LastEarningBonus = PlayerPrefsTools.GetInt("LastEarningBonus", 0);
+        expMultiple = PlayerPrefsTools.GetFloat("ExpMultiple", 0);
+        gameResetCount = PlayerPrefsTools.GetInt("GameResetCount", 0);
         isInit = false;
     }
     /// <summary>

@@ -21,14 +21,18 @@ public class GameTests
         Player.NowTaskID = 2;
         Player.EarningsMultiple = 3;
         Player.EarningsMultipleTime = 100;
+        Player.MaxShipLevel = 3;
+        Player.ExpMultiple = 1;
+        Player.GameResetCount = 2;
         PlayerPrefsTools.SetData("PlayerInfo_AddFishNumber_", 2f);
 
         Game.Restart();
 
         Assert.True(Game.LoadingBar.Count >= 3 && Game.LoadingBar.Last() > Game.LoadingBar.First());
         Assert.True(ViewManager.Instance.UIRoot.Find("MainView(Clone)").gameObject.activeInHierarchy);
-        Assert.Equal(new object[] { 2, 4, 2, 3, 100 }, new object[] { Player.NowMapLevel,
-            Player.EarningBonus, Player.NowTaskID, Player.EarningsMultiple, Player.EarningsMultipleTime });
+        Assert.Equal(new object[] { 2, 4, 2, 3, 100, 3, 1f, 2 }, new object[] { Player.NowMapLevel,
+            Player.EarningBonus, Player.NowTaskID, Player.EarningsMultiple, Player.EarningsMultipleTime,
+            Player.MaxShipLevel, Player.ExpMultiple, Player.GameResetCount });
         Assert.Equal(GameConfigs.FishShadowNumber + 2, FishPointManager.instance.transform.childCount);
     }
 
