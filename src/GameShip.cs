@@ -93,11 +93,11 @@ public class GameShip : MonoBehaviour
         // Only a show starts the coroutine that hides the effect after 4 seconds.
         if (isShow)
         {
-            StartCoroutine(YieldCloseTraukubgEffect());
+            StartCoroutine(YieldCloseTrailingEffect());
         }
     }
 
-    IEnumerator YieldCloseTraukubgEffect()
+    IEnumerator YieldCloseTrailingEffect()
     {
         yield return new WaitForSeconds(4);
         ShowTrailingEffect(false);

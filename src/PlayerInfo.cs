@@ -74,8 +74,6 @@ public class PlayerInfo : Singletons<PlayerInfo>
 
     public List<SkillDataItem> listSkill = new List<SkillDataItem>();
 
-    private static Action bx;
-
     /// <summary>
     /// While true, Init is still loading, so the ship and map setters skip analytics and the map
     /// effects. Init clears it only at its very end.

@@ -38,10 +38,9 @@ public class SpinInfoView : MessageBoxBase
 
     void OnEarningTimeChange (object value)
     {
-        string days, hours;
-        string day = string.Empty;
-        GameTools.TimeToString (out days, out day, out hours, Singletons<PlayerInfo>.Instance.EarningsMultipleTime);
-        lblTime.text = string.Format ("Ends in {0} {1} {2}", days, day, hours);
+        string hour, min, sec;
+        GameTools.TimeToString (out hour, out min, out sec, Singletons<PlayerInfo>.Instance.EarningsMultipleTime);
+        lblTime.text = string.Format ("Ends in {0} {1} {2}", hour, min, sec);
     }
 
     protected override void RegisterEvent ()
