@@ -98,7 +98,7 @@ public class OpenItemBoxView : ViewBase
         // Items are revealed in order, so itemIndex is at most listItem.Count and a new icon is
         // always appended at the index it belongs to.
         if (itemIndex >= listItem.Count) {
-            OpenBoxItemIcon item = (OpenBoxItemIcon)GameObject.Instantiate (ResourceManager.Load<OpenBoxItemIcon> ("Prefab/Game/UI/Item/OpenBoxItemIcon"));
+            OpenBoxItemIcon item = GameObject.Instantiate (ResourceManager.Load<OpenBoxItemIcon> ("Prefab/Game/UI/Item/OpenBoxItemIcon"));
             item.transform.parent = gameItemList;
             item.transform.localPosition = Vector3.zero;
             item.transform.localScale = Vector3.one;

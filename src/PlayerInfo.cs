@@ -167,16 +167,16 @@ public class PlayerInfo : Singletons<PlayerInfo>
             {
                 int getNum = value - diamond;
                 SDKManager.LogQuest(getNum, QuestStatus.START, ZALBEDORPoint.AddDianmondNum);
-                SDKManager.LogByFlurry(ZALBEDORPoint.AddDianmondNum, (getNum).ToString());
-                SDKManager.LogByBranch(ZALBEDORPoint.AddDianmondNum, (getNum).ToString());
+                SDKManager.LogByFlurry(ZALBEDORPoint.AddDianmondNum, getNum.ToString());
+                SDKManager.LogByBranch(ZALBEDORPoint.AddDianmondNum, getNum.ToString());
                
             }
             else if (diamond > value)
             {
                 int costNum = diamond - value;
                 SDKManager.LogQuest(costNum, QuestStatus.START, ZALBEDORPoint.ConsumeDiamondNum);
-                SDKManager.LogByFlurry(ZALBEDORPoint.ConsumeDiamondNum, (costNum).ToString());
-                SDKManager.LogByBranch(ZALBEDORPoint.ConsumeDiamondNum, (costNum).ToString());
+                SDKManager.LogByFlurry(ZALBEDORPoint.ConsumeDiamondNum, costNum.ToString());
+                SDKManager.LogByBranch(ZALBEDORPoint.ConsumeDiamondNum, costNum.ToString());
             }
             diamond = value;
             EventDispatcher.Instance.InvokeTrigger("OnDiamondChange", value);

@@ -92,8 +92,7 @@ public class TaskInfoView : MessageBoxBase
     void OnTaskChange (object value)
     {
         if (taskData != null) {
-            float progress = (float)taskData.NowProgress / taskData.Data.TaskRequired;
-            sldTask.value = progress;
+            sldTask.value = (float)taskData.NowProgress / taskData.Data.TaskRequired;
         }
     }
 }

@@ -16,7 +16,7 @@ public class TipsView : MonoBehaviour
     public static void ShowTips (string text)
     {
         if (instance == null) {
-            instance = (TipsView)Instantiate (ResourceManager.Load<TipsView> ("Prefab/Game/UI/View/TipsView"));
+            instance = Instantiate (ResourceManager.Load<TipsView> ("Prefab/Game/UI/View/TipsView"));
             instance.transform.parent = ViewManager.Instance.UIRoot;
             instance.transform.localPosition = Vector3.zero;
             instance.transform.localScale = Vector3.one;
