@@ -140,11 +140,11 @@ public class GameBoxInfoView : MessageBoxBase
         PlaySoundManager.PlayButtonSound();
         if (rewardType == RewardType.Gold)
         {
-            SDKManager.Instance.ShowRewardAd(10004);
+            SDKManager.Instance.ShowRewardAd(VideoEvent.openGameBox);
         }
         else if (rewardType == RewardType.Diamond)
         {
-            SDKManager.Instance.ShowRewardAd(10003);
+            SDKManager.Instance.ShowRewardAd(VideoEvent.openDiamondBox);
         }
     }
 

@@ -127,7 +127,7 @@ public class ItemUnlockInfoView : MessageBoxBase
     private void OnBtnVideoClick()
     {
         PlaySoundManager.PlayButtonSound();
-        SDKManager.Instance.ShowRewardAd(10009);
+        SDKManager.Instance.ShowRewardAd(VideoEvent.turntableRewardBuff);
     }
 
     /// <summary>

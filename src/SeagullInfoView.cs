@@ -94,7 +94,7 @@ public class SeagullInfoView : MessageBoxBase
     void OnBtnVideoClick ()
     {
         PlaySoundManager.PlayButtonSound ();
-        SDKManager.Instance.ShowRewardAd (10008);
+        SDKManager.Instance.ShowRewardAd (VideoEvent.turntableRewardAhosit);
     }
 
     public void DoReward ()

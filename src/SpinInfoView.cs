@@ -58,7 +58,7 @@ public class SpinInfoView : MessageBoxBase
     void OnBtnVideoClick ()
     {
         PlaySoundManager.PlayButtonSound ();
-        SDKManager.Instance.ShowRewardAd (10006);
+        SDKManager.Instance.ShowRewardAd (VideoEvent.freeTurntable);
     }
 
     public void DoReward ()
